@@ -36,7 +36,7 @@ internal class Lng
         // Drops the ".lng" extension (4 characters) and any folder part, so
         // "C:\App\Languages\English.lng" becomes "English".
         sLang = sFile.Substring(0, sFile.Length - 4);
-        sLang = sLang.Substring(sLang.LastIndexOf('\\') + 1);
+        sLang = sLang.Substring(sLang.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         item = mnuItem.DropDownItems.Add(sLang, null, onClick);
         ((ToolStripMenuItem)item).Checked = (sLang == CurrentLanguage);
       }
@@ -59,7 +59,7 @@ internal class Lng
       foreach (string sFile in asFiles)
       {
         sLang = sFile.Substring(0, sFile.Length - 4);
-        sLang = sLang.Substring(sLang.LastIndexOf('\\') + 1);
+        sLang = sLang.Substring(sLang.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         cmbComboBox.Items.Add(sLang);
       }
     }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Diagnostics;
 using System.Security.Principal;
+using Cyreria.CyreriaProject;
 
 
 namespace WipeFile

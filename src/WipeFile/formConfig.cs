@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
+using Fnc = Cyreria.CyreriaProject.Fnc;
 
 namespace WipeFile
 {

@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+
+namespace WipeFile
+{
+  static class Program
+  {
+    /// <summary>
+    /// The first start shows the setup dialog from Settings.Initialize; Cancel or an error there
+    /// ends the program before the main window opens.
+    /// </summary>
+    [STAThread]
+    static void Main(string[] args)
+    {
+      Application.EnableVisualStyles();
+      Application.SetCompatibleTextRenderingDefault(false);
+
+      if (Settings.Initialize() != Settings.EInitializeResult.Success) return;
+      Settings.Load();
+      Lng.LoadLanguage(Settings.General.Language);
+
+      Application.Run(new formMain());
+    }
+  }
+}
