@@ -18,8 +18,20 @@ namespace WipeFile
       if (Settings.Initialize() != Settings.EInitializeResult.Success) return;
       Settings.Load();
       Lng.LoadLanguage(Settings.General.Language);
+      ReadCommandLine(args);
 
       Application.Run(new formMain());
+    }
+
+    /// <summary>
+    /// The options go to Settings.Command; formMain lists the other arguments.
+    /// </summary>
+    internal static void ReadCommandLine(string[] args)
+    {
+      CmdLine.Arguments = args;
+      Settings.Command.Wipe = CmdLine.OptionExists("wipe");
+      Settings.Command.Silent = CmdLine.OptionExists("silent");
+      Settings.Command.Close = CmdLine.OptionExists("close");
     }
   }
 }

@@ -4,6 +4,8 @@ namespace WipeFile
   {
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.MenuStrip mnuMain;
+    private System.Windows.Forms.ToolStripMenuItem mnuFile;
+    private System.Windows.Forms.ToolStripMenuItem mnuFileWipe;
     private System.Windows.Forms.ToolStripMenuItem mnuOptions;
     private System.Windows.Forms.ToolStripMenuItem mnuOptionsTopMost;
     private System.Windows.Forms.ToolStripMenuItem mnuOptionsShowGridLines;
@@ -30,6 +32,17 @@ namespace WipeFile
     private System.Windows.Forms.ColumnHeader colPath;
     private System.Windows.Forms.ColumnHeader colMask;
     private System.Windows.Forms.ColumnHeader colRecursive;
+    private System.Windows.Forms.Panel pnlBottom;
+    private System.Windows.Forms.Label lblMethod;
+    private System.Windows.Forms.ComboBox cmbMethod;
+    private System.Windows.Forms.Label lblWipeString;
+    private System.Windows.Forms.TextBox txtWipeString;
+    private System.Windows.Forms.Label lblDateTime;
+    private System.Windows.Forms.DateTimePicker dtpDateTime;
+    private System.Windows.Forms.CheckBox chkDateTimeRandom;
+    private System.Windows.Forms.ProgressBar pbWipe;
+    private System.Windows.Forms.Button btnWipe;
+    private System.Windows.Forms.Button btnAbort;
     private System.Windows.Forms.OpenFileDialog dlgOpenFile;
     private System.Windows.Forms.FolderBrowserDialog dlgFolder;
 
@@ -45,6 +58,8 @@ namespace WipeFile
     private void InitializeComponent()
     {
       this.mnuMain = new System.Windows.Forms.MenuStrip();
+      this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
+      this.mnuFileWipe = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuOptions = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuOptionsTopMost = new System.Windows.Forms.ToolStripMenuItem();
       this.mnuOptionsShowGridLines = new System.Windows.Forms.ToolStripMenuItem();
@@ -71,21 +86,47 @@ namespace WipeFile
       this.colPath = new System.Windows.Forms.ColumnHeader();
       this.colMask = new System.Windows.Forms.ColumnHeader();
       this.colRecursive = new System.Windows.Forms.ColumnHeader();
+      this.pnlBottom = new System.Windows.Forms.Panel();
+      this.lblMethod = new System.Windows.Forms.Label();
+      this.cmbMethod = new System.Windows.Forms.ComboBox();
+      this.lblWipeString = new System.Windows.Forms.Label();
+      this.txtWipeString = new System.Windows.Forms.TextBox();
+      this.lblDateTime = new System.Windows.Forms.Label();
+      this.dtpDateTime = new System.Windows.Forms.DateTimePicker();
+      this.chkDateTimeRandom = new System.Windows.Forms.CheckBox();
+      this.pbWipe = new System.Windows.Forms.ProgressBar();
+      this.btnWipe = new System.Windows.Forms.Button();
+      this.btnAbort = new System.Windows.Forms.Button();
       this.dlgOpenFile = new System.Windows.Forms.OpenFileDialog();
       this.dlgFolder = new System.Windows.Forms.FolderBrowserDialog();
       this.mnuMain.SuspendLayout();
       this.pnlTop.SuspendLayout();
+      this.pnlBottom.SuspendLayout();
       this.SuspendLayout();
       // 
       // mnuMain
       // 
       this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFile,
             this.mnuOptions,
             this.mnuLanguage,
             this.mnuHelp});
       this.mnuMain.Name = "mnuMain";
       this.mnuMain.Renderer = new Cyreria.CyreriaProject.BugFixToolStripProfessionalRenderer();
       this.mnuMain.TabIndex = 0;
+      // 
+      // mnuFile
+      // 
+      this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFileWipe});
+      this.mnuFile.Name = "mnuFile";
+      this.mnuFile.Text = "Datei";
+      // 
+      // mnuFileWipe
+      // 
+      this.mnuFileWipe.Name = "mnuFileWipe";
+      this.mnuFileWipe.Text = "Löschen";
+      this.mnuFileWipe.Click += new System.EventHandler(this.btnWipe_Click);
       // 
       // mnuOptions
       // 
@@ -310,6 +351,117 @@ namespace WipeFile
       this.colRecursive.Text = "Unterordner";
       this.colRecursive.Width = 90;
       // 
+      // pnlBottom
+      // 
+      this.pnlBottom.Controls.Add(this.lblMethod);
+      this.pnlBottom.Controls.Add(this.cmbMethod);
+      this.pnlBottom.Controls.Add(this.lblWipeString);
+      this.pnlBottom.Controls.Add(this.txtWipeString);
+      this.pnlBottom.Controls.Add(this.lblDateTime);
+      this.pnlBottom.Controls.Add(this.dtpDateTime);
+      this.pnlBottom.Controls.Add(this.chkDateTimeRandom);
+      this.pnlBottom.Controls.Add(this.pbWipe);
+      this.pnlBottom.Controls.Add(this.btnWipe);
+      this.pnlBottom.Controls.Add(this.btnAbort);
+      this.pnlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+      this.pnlBottom.Name = "pnlBottom";
+      this.pnlBottom.Size = new System.Drawing.Size(634, 104);
+      this.pnlBottom.TabIndex = 3;
+      // 
+      // lblMethod
+      // 
+      this.lblMethod.AutoSize = true;
+      this.lblMethod.Location = new System.Drawing.Point(9, 12);
+      this.lblMethod.Name = "lblMethod";
+      this.lblMethod.TabIndex = 0;
+      this.lblMethod.Text = "Methode:";
+      // 
+      // cmbMethod
+      // 
+      this.cmbMethod.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+      this.cmbMethod.Location = new System.Drawing.Point(90, 9);
+      this.cmbMethod.Name = "cmbMethod";
+      this.cmbMethod.Size = new System.Drawing.Size(260, 23);
+      this.cmbMethod.TabIndex = 1;
+      // 
+      // lblWipeString
+      // 
+      this.lblWipeString.AutoSize = true;
+      this.lblWipeString.Location = new System.Drawing.Point(360, 12);
+      this.lblWipeString.Name = "lblWipeString";
+      this.lblWipeString.TabIndex = 2;
+      this.lblWipeString.Text = "Text:";
+      // 
+      // txtWipeString
+      // 
+      this.txtWipeString.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+      this.txtWipeString.Location = new System.Drawing.Point(420, 9);
+      this.txtWipeString.Name = "txtWipeString";
+      this.txtWipeString.Size = new System.Drawing.Size(205, 23);
+      this.txtWipeString.TabIndex = 3;
+      // 
+      // lblDateTime
+      // 
+      this.lblDateTime.AutoSize = true;
+      this.lblDateTime.Location = new System.Drawing.Point(9, 42);
+      this.lblDateTime.Name = "lblDateTime";
+      this.lblDateTime.TabIndex = 4;
+      this.lblDateTime.Text = "Datum:";
+      // 
+      // dtpDateTime
+      // 
+      this.dtpDateTime.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+      this.dtpDateTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+      this.dtpDateTime.Location = new System.Drawing.Point(90, 39);
+      this.dtpDateTime.MaxDate = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
+      this.dtpDateTime.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
+      this.dtpDateTime.Name = "dtpDateTime";
+      this.dtpDateTime.Size = new System.Drawing.Size(170, 23);
+      this.dtpDateTime.TabIndex = 5;
+      // 
+      // chkDateTimeRandom
+      // 
+      this.chkDateTimeRandom.AutoSize = true;
+      this.chkDateTimeRandom.Location = new System.Drawing.Point(270, 41);
+      this.chkDateTimeRandom.Name = "chkDateTimeRandom";
+      this.chkDateTimeRandom.TabIndex = 6;
+      this.chkDateTimeRandom.Text = "Zufällig";
+      this.chkDateTimeRandom.UseVisualStyleBackColor = true;
+      // 
+      // pbWipe
+      // 
+      this.pbWipe.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+      this.pbWipe.Location = new System.Drawing.Point(9, 72);
+      this.pbWipe.Maximum = 1000;
+      this.pbWipe.Name = "pbWipe";
+      this.pbWipe.Size = new System.Drawing.Size(365, 24);
+      this.pbWipe.TabIndex = 7;
+      // 
+      // btnWipe
+      // 
+      this.btnWipe.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+      this.btnWipe.Location = new System.Drawing.Point(383, 68);
+      this.btnWipe.Name = "btnWipe";
+      this.btnWipe.Size = new System.Drawing.Size(118, 30);
+      this.btnWipe.TabIndex = 8;
+      this.btnWipe.Text = "Löschen";
+      this.btnWipe.UseVisualStyleBackColor = true;
+      this.btnWipe.Click += new System.EventHandler(this.btnWipe_Click);
+      // 
+      // btnAbort
+      // 
+      this.btnAbort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+      this.btnAbort.Enabled = false;
+      this.btnAbort.Image = global::WipeFile.Properties.Resources.Cancel;
+      this.btnAbort.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+      this.btnAbort.Location = new System.Drawing.Point(507, 68);
+      this.btnAbort.Name = "btnAbort";
+      this.btnAbort.Size = new System.Drawing.Size(118, 30);
+      this.btnAbort.TabIndex = 9;
+      this.btnAbort.Text = "Abbrechen";
+      this.btnAbort.UseVisualStyleBackColor = true;
+      this.btnAbort.Click += new System.EventHandler(this.btnAbort_Click);
+      // 
       // dlgOpenFile
       // 
       this.dlgOpenFile.Multiselect = true;
@@ -320,6 +472,7 @@ namespace WipeFile
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
       this.ClientSize = new System.Drawing.Size(634, 461);
       this.Controls.Add(this.lvPaths);
+      this.Controls.Add(this.pnlBottom);
       this.Controls.Add(this.pnlTop);
       this.Controls.Add(this.mnuMain);
       this.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -328,11 +481,14 @@ namespace WipeFile
       this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.Text = "WipeFile";
       this.Load += new System.EventHandler(this.formMain_Load);
+      this.Shown += new System.EventHandler(this.formMain_Shown);
       this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.formMain_FormClosing);
       this.mnuMain.ResumeLayout(false);
       this.mnuMain.PerformLayout();
       this.pnlTop.ResumeLayout(false);
       this.pnlTop.PerformLayout();
+      this.pnlBottom.ResumeLayout(false);
+      this.pnlBottom.PerformLayout();
       this.ResumeLayout(false);
       this.PerformLayout();
     }

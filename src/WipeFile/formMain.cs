@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
+using System.Media;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace WipeFile
@@ -13,6 +17,25 @@ namespace WipeFile
   {
     private ListViewComparer _lvComparer = new ListViewComparer();
 
+    /// <summary>
+    /// German names of FileWipe.EWipeMethod, in its order.
+    /// </summary>
+    private static readonly string[] _asMethodNames = {
+      "WipeFile einfach (1 Durchgang)", "WipeFile mittel (2 Durchgänge)", "WipeFile sicher (4 Durchgänge)",
+      "Nullen (1 Durchgang)", "Zufallsdaten (1 Durchgang)", "Zufallsdaten, Nullen (2 Durchgänge)",
+      "Nullen, Zufallsdaten (2 Durchgänge)", "Microsoft Cipher (3 Durchgänge)", "NAVSO P-5239-26 MFM (3 Durchgänge)",
+      "NAVSO P-5239-26 RLL (3 Durchgänge)", "DoD 5220.22-M / US Air Force (3 Durchgänge)", "Bit-Umkehr (4 Durchgänge)",
+      "NATO (7 Durchgänge)", "Peter Gutmann (35 Durchgänge)" };
+
+    private static readonly SystemSound[] _aFinishSounds = { null, SystemSounds.Beep, SystemSounds.Asterisk, SystemSounds.Exclamation };
+
+    // The running wipe: FileWipe resets its abort flag for each file, so _bAbort stops the loop
+    // over the files as well.
+    private FileWipe _FileWipe = null;
+    private volatile bool _bAbort = false;
+    private int _iFilesWiped = 0;
+    private int _iFilesFailed = 0;
+
     public formMain()
     {
       InitializeComponent();
@@ -20,6 +43,8 @@ namespace WipeFile
 
     private void UpdateLanguage()
     {
+      mnuFile.Text = Lng.Str("Main.mnuFile", "Datei");
+      mnuFileWipe.Text = Lng.Str("Main.btnWipe", "Löschen");
       mnuOptions.Text = Lng.Str("Main.mnuOptions", "Optionen");
       mnuOptionsTopMost.Text = Lng.Str("Main.mnuOptionsTopMost", "Immer im Vordergrund");
       mnuOptionsShowGridLines.Text = Lng.Str("Main.mnuOptionsShowGridLines", "Gitternetzlinien anzeigen");
@@ -51,6 +76,18 @@ namespace WipeFile
       chkRecursive.Left = txtMask.Right + 8;
       btnRemove.Text = Lng.Str("Main.btnRemove", "Entfernen");
       btnClear.Text = Lng.Str("Main.btnClear", "Leeren");
+
+      lblMethod.Text = Lng.Str("Main.lblMethod", "Methode:");
+      lblWipeString.Text = Lng.Str("Main.lblWipeString", "Text:");
+      lblDateTime.Text = Lng.Str("Main.lblDateTime", "Datum:");
+      chkDateTimeRandom.Text = Lng.Str("Main.chkDateTimeRandom", "Zufällig");
+      btnWipe.Text = Lng.Str("Main.btnWipe", "Löschen");
+      btnAbort.Text = Lng.Str("General.Button.Cancel", "Abbrechen");
+      int iMethod = cmbMethod.SelectedIndex;
+      string[] asMethods = Enum.GetNames(typeof(FileWipe.EWipeMethod));
+      cmbMethod.Items.Clear();
+      for (int i = 0; i < asMethods.Length; i++) cmbMethod.Items.Add(Lng.Str("Main.Method." + asMethods[i], _asMethodNames[i]));
+      cmbMethod.SelectedIndex = iMethod;
 
       colPath.Text = Lng.Str("Main.colPath", "Pfad");
       colMask.Text = Lng.Str("Main.colMask", "Maske");
@@ -115,6 +152,161 @@ namespace WipeFile
       this.TopMost = Settings.Window.TopMost;
     }
 
+    private void StoreWipeOptions()
+    {
+      Settings.Wipe.LastMethod = cmbMethod.SelectedIndex;
+      Settings.Wipe.String = txtWipeString.Text;
+      Settings.Wipe.DateTime = dtpDateTime.Value;
+      Settings.Wipe.DateTimeRandom = chkDateTimeRandom.Checked;
+    }
+
+    /// <summary>
+    /// Asks first when General.AskBeforeWipe is set and the command line did not say /silent,
+    /// then wipes the list's entries on a thread of their own.
+    /// </summary>
+    internal void StartWipe()
+    {
+      if ((lvPaths.Items.Count == 0) || (_FileWipe != null)) return;
+      if (Settings.General.AskBeforeWipe && !Settings.Command.Silent)
+      {
+        if (MessageBox.Show(Lng.Str("Main.Msg.Text.AskBeforeWipe", "Sollen die {0} Einträge der Liste unwiderruflich gelöscht werden?", lvPaths.Items.Count.ToString()),
+            Lng.Str("Main.Msg.Title.AskBeforeWipe", "Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes) return;
+      }
+
+      StoreWipeOptions();
+      _FileWipe = new FileWipe();
+      _FileWipe.WipeMethod = (FileWipe.EWipeMethod)Enum.GetValues(typeof(FileWipe.EWipeMethod)).GetValue(Settings.Wipe.LastMethod);
+      _FileWipe.WipeString = Settings.Wipe.String;
+      // DateTime(1) asks FileWipe for a random date.
+      _FileWipe.FileMACTime = Settings.Wipe.DateTimeRandom ? new DateTime(1) : Settings.Wipe.DateTime;
+      _FileWipe.OnWipeProgress += FileWipe_OnWipeProgress;
+      _bAbort = false;
+      _iFilesWiped = 0;
+      _iFilesFailed = 0;
+
+      // Item, path, mask and Tag are read here, since the wipe thread must not touch the list.
+      List<object[]> lEntries = new List<object[]>();
+      foreach (ListViewItem lvi in lvPaths.Items) lEntries.Add(new object[] { lvi, lvi.Text, lvi.SubItems[1].Text, lvi.Tag });
+      SetWipeRunning(true);
+      Thread thWipe = new Thread(WipeEntries);
+      thWipe.IsBackground = true;
+      thWipe.Start(lEntries);
+    }
+
+    private void SetWipeRunning(bool bRunning)
+    {
+      pnlTop.Enabled = !bRunning;
+      mnuFile.Enabled = !bRunning;
+      mnuOptions.Enabled = !bRunning;
+      mnuLanguage.Enabled = !bRunning;
+      cmbMethod.Enabled = !bRunning;
+      txtWipeString.Enabled = !bRunning;
+      dtpDateTime.Enabled = !bRunning;
+      chkDateTimeRandom.Enabled = !bRunning;
+      btnWipe.Enabled = !bRunning;
+      btnAbort.Enabled = bRunning;
+      pbWipe.Value = 0;
+    }
+
+    /// <summary>
+    /// Runs on the wipe thread; the entries that had no error go back to the UI thread.
+    /// </summary>
+    private void WipeEntries(object oEntries)
+    {
+      List<ListViewItem> lWiped = new List<ListViewItem>();
+
+      foreach (object[] aoEntry in (List<object[]>)oEntries)
+      {
+        if (_bAbort) break;
+        bool bOk = (aoEntry[3] == null) ? WipeOneFile((string)aoEntry[1]) : WipeFolder((string)aoEntry[1], (string)aoEntry[2], (bool)aoEntry[3]);
+        if (bOk) lWiped.Add((ListViewItem)aoEntry[0]);
+      }
+
+      this.BeginInvoke(new Action<List<ListViewItem>>(WipeFinished), lWiped);
+    }
+
+    private bool WipeOneFile(string sFile)
+    {
+      if (_bAbort) return false;
+      FileWipe.EWipeResult wrRes = _FileWipe.Wipe(sFile);
+      if (wrRes == FileWipe.EWipeResult.Success) _iFilesWiped++; else _iFilesFailed++;
+      return Log(wrRes, sFile);
+    }
+
+    /// <summary>
+    /// Wipes the files the mask matches, in the subfolders first when bRecursive, then removes the
+    /// folder if it is empty now; a folder that still holds files stays as it is.
+    /// </summary>
+    private bool WipeFolder(string sFolder, string sMask, bool bRecursive)
+    {
+      bool bOk = true;
+      try
+      {
+        if (!Directory.Exists(sFolder)) return Log(FileWipe.EWipeResult.DirectoryNotFound, sFolder);
+        if (bRecursive)
+        {
+          foreach (string sDir in Directory.GetDirectories(sFolder)) bOk &= WipeFolder(sDir, sMask, true);
+        }
+        foreach (string sFile in Directory.GetFiles(sFolder, sMask)) bOk &= WipeOneFile(sFile);
+        if (_bAbort) return false;
+        if (Directory.GetFileSystemEntries(sFolder).Length > 0) return bOk;
+      }
+      catch (Exception ex)
+      {
+        FileWipe.LastErrorMessage = ex.Message;
+        return Log(FileWipe.EWipeResult.Error, sFolder);
+      }
+      return Log(_FileWipe.RemoveDirectory(sFolder, _FileWipe.WipeAction), sFolder) && bOk;
+    }
+
+    /// <summary>
+    /// Appends a line to WipeFile.log in Settings.Logging.Folder as Settings.Logging.Type asks;
+    /// returns whether wrRes is Success. LastErrorMessage is cleared, since not every error sets it.
+    /// </summary>
+    private bool Log(FileWipe.EWipeResult wrRes, string sPath)
+    {
+      bool bSuccess = (wrRes == FileWipe.EWipeResult.Success);
+      string sError = FileWipe.LastErrorMessage;
+      FileWipe.LastErrorMessage = "";
+      if ((Settings.Logging.Type == Settings.ELogType.None) || (bSuccess && (Settings.Logging.Type == Settings.ELogType.Errors))) return bSuccess;
+      try
+      {
+        Directory.CreateDirectory(Settings.Logging.Folder);
+        File.AppendAllText(Settings.Logging.Folder + "WipeFile.log", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + wrRes.ToString() + "\t" + sPath
+            + (bSuccess ? "" : "\t" + sError) + Environment.NewLine);
+      }
+      catch { }
+      return bSuccess;
+    }
+
+    private void WipeFinished(List<ListViewItem> lWiped)
+    {
+      _FileWipe = null;
+      SetWipeRunning(false);
+      if (Settings.General.RemoveWipedPaths)
+      {
+        foreach (ListViewItem lvi in lWiped) lvPaths.Items.Remove(lvi);
+      }
+      if (_aFinishSounds[Settings.General.WipeFinishSound] != null) _aFinishSounds[Settings.General.WipeFinishSound].Play();
+      if (Settings.General.ShowMessageAfterWipe && !Settings.Command.Silent)
+      {
+        MessageBox.Show(Lng.Str("Main.Msg.Text.WipeFinished", "Gelöschte Dateien: {0}\nNicht gelöschte Dateien: {1}", _iFilesWiped.ToString() + "\0" + _iFilesFailed.ToString()),
+            Lng.Str("Main.Msg.Title.WipeFinished", "Löschen beendet"), MessageBoxButtons.OK, _iFilesFailed > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
+      }
+      if (Settings.Command.Close) Close();
+    }
+
+    /// <summary>
+    /// Raised on the wipe thread: the bar shows the passes done and the position in this pass.
+    /// </summary>
+    private void FileWipe_OnWipeProgress(object sender, FileWipe.WipeProgressEventArgs e)
+    {
+      long iFileSize = ((FileWipe)sender).FileSize;
+      if ((iFileSize <= 0) || (e.MaxSteps <= 0)) return;
+      int iValue = (int)Math.Min(1000, ((e.CurrentStep - 1) * iFileSize + e.Position) * 1000 / (e.MaxSteps * iFileSize));
+      this.BeginInvoke(new Action(() => pbWipe.Value = Math.Max(0, iValue)));
+    }
+
     #region Form Event Handling
 
     private void formMain_Load(object sender, EventArgs e)
@@ -124,6 +316,24 @@ namespace WipeFile
 
       UpdateOptionsMenu();
       UpdateLanguage();
+
+      cmbMethod.SelectedIndex = Settings.Wipe.LastMethod;
+      txtWipeString.Text = Settings.Wipe.String;
+      dtpDateTime.Value = Settings.Wipe.DateTime;
+      chkDateTimeRandom.Checked = Settings.Wipe.DateTimeRandom;
+
+      // Each argument that is not an option is a list entry: a folder with all its files and
+      // subfolders, or a file.
+      foreach (string sArg in CmdLine.GetNonOptionParameters())
+      {
+        string sPath = Path.GetFullPath(sArg);
+        if (Directory.Exists(sPath)) AddPath(sPath, "*.*", true); else AddPath(sPath, "", false);
+      }
+    }
+
+    private void formMain_Shown(object sender, EventArgs e)
+    {
+      if (Settings.Command.Wipe) StartWipe();
     }
 
     /// <summary>
@@ -137,6 +347,7 @@ namespace WipeFile
       Settings.Window.Top = rcBounds.Top;
       Settings.Window.Width = rcBounds.Width;
       Settings.Window.Height = rcBounds.Height;
+      StoreWipeOptions();
 
       Settings.Save();
     }
@@ -162,6 +373,17 @@ namespace WipeFile
     private void btnRemove_Click(object sender, EventArgs e)
     {
       foreach (ListViewItem lvi in lvPaths.SelectedItems) lvPaths.Items.Remove(lvi);
+    }
+
+    private void btnWipe_Click(object sender, EventArgs e)
+    {
+      StartWipe();
+    }
+
+    private void btnAbort_Click(object sender, EventArgs e)
+    {
+      _bAbort = true;
+      if (_FileWipe != null) _FileWipe.Abort();
     }
 
     private void btnClear_Click(object sender, EventArgs e)
