@@ -8,7 +8,7 @@ using System.Linq;
 /// </summary>
 internal class CmdLine {
   public static string[] Arguments = { };
-  public static string[] OptionMarker = { "/", "-", "--" };
+  public static string[] OptionMarker = { "/", "--", "-" };
   public static string[] ValueDelimiter = { "=", ":" };
 
   /// <summary>
@@ -37,8 +37,8 @@ internal class CmdLine {
       if (!String.IsNullOrEmpty(Arguments[i])) {
         arg = Arguments[i];
         foundMarker = false;
-        // Markers are tried in array order and the first match wins, so "--x" matches "-" before
-        // "--" and leaves "-x" as the name; such an argument never equals option "x".
+        // Markers are tried in array order and the first match wins, so "--" comes before "-" and
+        // "--x" leaves "x" as the name.
         foreach (string marker in OptionMarker) {
           if (arg.StartsWith(marker, stringComparison)) {
             arg = arg.Substring(marker.Length);
@@ -52,7 +52,7 @@ internal class CmdLine {
           if (Option.Length == 0) {
             // Arguments marked with "\x01" were taken as a following option's value and are not
             // reported as non-option parameters.
-            if (!arg.StartsWith("\x01")) {
+            if (!arg.StartsWith("\x01", StringComparison.Ordinal)) {
               Value = arg;
               return i;
             }
@@ -66,7 +66,7 @@ internal class CmdLine {
                 // Only a bare option takes the next argument as its value, and that argument is
                 // used even if it starts with a marker.
                 if ((AllowNextArgAsValue) && ((i + 1) < Arguments.Length)) {
-                  if (Arguments[i + 1].StartsWith("\x01")) {
+                  if (Arguments[i + 1].StartsWith("\x01", StringComparison.Ordinal)) {
                     Value = Arguments[i + 1].Substring(1);
                   } else {
                     Value = Arguments[i + 1];

@@ -1335,10 +1335,10 @@ namespace WipeFile
                 DirectoryInfo di = new DirectoryInfo(sPath);
                 di.Attributes = FileAttributes.Normal;
             }
-            catch
+            catch (Exception ex)
             {
-                // Unlike the file path, this failure does not set LastErrorMessage.
-                return EWipeResult.FileSetAttributeError;
+                FileWipe.LastErrorMessage = ex.Message;
+                return EWipeResult.DirectorySetAttributeError;
             }
 
             if ((waWipeAction & EWipeAction.RenameFile) == EWipeAction.RenameFile)

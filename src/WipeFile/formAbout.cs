@@ -90,7 +90,7 @@ namespace WipeFile {
       string Translator = Lng.Str("Language.Translator.Name").Trim();
       string TranslatorEMail = Lng.Str("Language.Translator.EMail").Trim();
       string TranslatorWebSite = Lng.Str("Language.Translator.Website").Trim();
-      if (Lng.CurrentLanguage == "Deutsch (intern)") {
+      if (priv_IsLanguageGerman) {
         Translator = "Hans Beispiel";
         TranslatorEMail = "info@beispiel.example";
         TranslatorWebSite = "https://www.beispiel.example/de/";
@@ -105,7 +105,7 @@ namespace WipeFile {
         rtfCredits.SelectedText = "\r\n";
         rtfCredits.SelectionIndent = 15;
         rtfCredits.SelectionFont = new Font(priv_FontName, priv_FontSize, FontStyle.Bold);
-        rtfCredits.SelectedText = Lng.CurrentLanguage + "\r\n";
+        rtfCredits.SelectedText = priv_LanguageName + "\r\n";
         Contribution = Translator;
         if (TranslatorEMail.Contains("@")) {
           // The "mailto:" prefix makes the RichTextBox detect the address as a clickable link,
@@ -126,6 +126,7 @@ namespace WipeFile {
       rtfCredits.SelectionFont = new Font(priv_FontName, priv_FontSize * 0.4f);
       rtfCredits.SelectedText = "\r\n";
       rtfCredits.SelectionIndent = 15;
+      rtfCredits.SelectionFont = new Font(priv_FontName, priv_FontSize);
       rtfCredits.SelectedText = "Based on icons by:\r\n";
       rtfCredits.SelectionIndent = 30;
       rtfCredits.SelectedText = "FatCow Web Hosting (https://www.fatcow.com/free-icons)\r\n";

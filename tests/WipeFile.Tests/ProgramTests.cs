@@ -124,9 +124,10 @@ namespace WipeFile.Tests
     [Test]
     public void CmdLineFindsOptionsValuesAndParameters()
     {
-      CmdLine.Arguments = new string[] { "/WIPE", "-file=a.txt", "x", "/out", "y", "/verbose", "/f=1", "/f:2" };
+      CmdLine.Arguments = new string[] { "/WIPE", "-file=a.txt", "x", "/out", "y", "/verbose", "/f=1", "/f:2", "--close" };
 
       Assert.IsTrue(CmdLine.OptionExists("wipe"));
+      Assert.IsTrue(CmdLine.OptionExists("close"));
       Assert.IsFalse(CmdLine.OptionExists("wipe", false));
       Assert.IsFalse(CmdLine.OptionExists("verb"));
       Assert.AreEqual("a.txt", CmdLine.GetOptionValue("file"));
