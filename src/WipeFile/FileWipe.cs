@@ -154,10 +154,10 @@ namespace WipeFile
 
         private const int MIN_BUFFER_LENGTH = 256;
         private const string DEF_WIPE_STRING = "WipeFile --- Cyreria.at --- ";
-        private string _WipeString = "WipeFile --- Cyreria.at --- ";
+        private string _WipeString = DEF_WIPE_STRING;
         private EWipeMethod _WipeMethod = EWipeMethod.WipeFileSimple;
         private EWipeAction _WipeAction = EWipeAction.All;
-        private long _WriteProgressByteStep = 0;
+        private long _WipeProgressByteStep = 0;
         private DateTime _FileMACTime = new DateTime(0);
         private int _FileMACTimeRandomMin = 1980;
         private int _FileMACTimeRandomMax = 2099;
@@ -247,8 +247,8 @@ namespace WipeFile
 
         public long WipeProgressByteStep
         {
-            get { return _WriteProgressByteStep; }
-            set { _WriteProgressByteStep = value; }
+            get { return _WipeProgressByteStep; }
+            set { _WipeProgressByteStep = value; }
         }
 
         public DateTime FileMACTime
@@ -364,10 +364,7 @@ namespace WipeFile
                             return wrRes;
                         }
 
-                        // The byte cast binds before the addition, so the fill value is the int
-                        // 128. This resolves to FillBuffer(byte) only because the constant fits in
-                        // a byte.
-                        FillBuffer((byte)127 + 1);
+                        FillBuffer((byte)128);
                         wrRes = Overwrite();
                         if (wrRes != EWipeResult.Success)
                         {
@@ -463,7 +460,7 @@ namespace WipeFile
                             return wrRes;
                         }
 
-                        FillBuffer((byte)127 + 1);
+                        FillBuffer((byte)128);
                         wrRes = Overwrite();
                         if (wrRes != EWipeResult.Success)
                         {
@@ -1175,14 +1172,14 @@ namespace WipeFile
                 int iBuffLen = _Buffer.Length;
                 // This is the last position at which a full buffer still fits. If the file is
                 // shorter than the buffer, the value is negative and the loop is skipped entirely.
-                long iFileLen1024 = (FS.Length - iBuffLen);
+                long iLastFullBufferPos = (FS.Length - iBuffLen);
                 long iByteCounter = 0;
 
                 // Only whole buffers are written while at least one full buffer still fits. For
                 // example, a 250000-byte file with a 102400-byte buffer gets blocks at positions 0
                 // and 102400. At 204800 the test against 147600 fails, and the tail below writes
                 // the remaining 45200 bytes.
-                while (FS.Position <= iFileLen1024)
+                while (FS.Position <= iLastFullBufferPos)
                 {
                     BW.Write(_Buffer);
                     BW.Flush();
@@ -1190,7 +1187,7 @@ namespace WipeFile
                     iByteCounter += iBuffLen;
                     // With WipeProgressByteStep left at 0, an InFile event fires after every
                     // block.
-                    if (iByteCounter >= _WriteProgressByteStep)
+                    if (iByteCounter >= _WipeProgressByteStep)
                     {
                         event_WipeProgress(FS.Position, WipeProgressEventArgs.EEventType.InFile);
 
@@ -1421,9 +1418,9 @@ namespace WipeFile
                 // from one block to the next. For example, 102400 / 28 gives 3657 whole copies, so
                 // the buffer is 102396 bytes. A 3-byte pattern gives 34133 copies, or 102399
                 // bytes.
-                decimal dd = (decimal)this.DefaultBufferLength / (decimal)bytez.Length;
+                decimal dCopies = (decimal)this.DefaultBufferLength / bytez.Length;
                 // The cast drops the fractional part, which rounds the number of copies down.
-                int iAutoSize = (int)Math.Abs(dd) * bytez.Length;
+                int iAutoSize = (int)Math.Abs(dCopies) * bytez.Length;
                 // This grows the buffer by whole copies until it reaches the 256-byte minimum.
                 // ResizeBuffer would raise it to 256 anyway, but that could cut a copy in half.
                 while (iAutoSize < MIN_BUFFER_LENGTH)
