@@ -16,7 +16,6 @@ namespace WipeFile {
     private string priv_VersionString = "";
     private string priv_LanguageName = "";
     private bool priv_IsLanguageGerman = true;
-#pragma warning disable 0414
     private string priv_FontName = "Segoe UI";
     private int priv_FontSize = 9;
     /// <summary>
@@ -43,8 +42,8 @@ namespace WipeFile {
       }
       // An empty CurrentLanguage is treated as the built-in German text, which decides the shown
       // language name and priv_IsLanguageGerman.
-      priv_LanguageName = (Lng.CurrentLanguage == "" ? "Deutsch (intern)" : Lng.CurrentLanguage);
-      priv_IsLanguageGerman = (priv_LanguageName == "Deutsch (intern)");
+      priv_LanguageName = (Lng.CurrentLanguage == "" ? Lng.DefaultLanguageName : Lng.CurrentLanguage);
+      priv_IsLanguageGerman = (priv_LanguageName == Lng.DefaultLanguageName);
       Text = Lng.Str("About.Form.Title", "Info über {0}", priv_FVI.ProductName);
       lblProductName.Font = new Font(lblProductName.Font, FontStyle.Bold);
       lblProductName.Text = priv_FVI.ProductName;
