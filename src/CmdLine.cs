@@ -25,7 +25,7 @@ internal class CmdLine {
     if (Arguments == null) { return -1; }
     if (Arguments.Length == 0) { return -1; }
     string arg = "";
-    string temp = "";
+    string remainder = "";
     bool foundMarker = false;
     StringComparison stringComparison = StringComparison.CurrentCulture;
     if (IgnoreCase) { stringComparison = StringComparison.CurrentCultureIgnoreCase; }
@@ -80,10 +80,10 @@ internal class CmdLine {
               }
             } else {
               if ((arg.Length > Option.Length) && (arg.StartsWith(Option, stringComparison))) {
-                temp = arg.Substring(Option.Length);
+                remainder = arg.Substring(Option.Length);
                 foreach (string Delimiter in ValueDelimiter) {
-                  if (temp.StartsWith(Delimiter, stringComparison)) {
-                    Value = temp.Substring(Delimiter.Length);
+                  if (remainder.StartsWith(Delimiter, stringComparison)) {
+                    Value = remainder.Substring(Delimiter.Length);
                     return i;
                   }
                 }
