@@ -185,8 +185,7 @@ namespace WipeFile
         General.Language = objRegistry.GetValueString("General.Language", Config.Language);
         General.ShowGridLines = objRegistry.GetValueBool("General.ShowGridLines");
         General.ColumnsAutoSize = objRegistry.GetValueBool("General.ColumnsAutoSize", true);
-        // The last two numbers bound the value; going by SortOrder, 0 to 2 covers None, Ascending
-        // and Descending.
+        // The last two numbers bound the value: 0 to 2 covers the list's three columns.
         General.LastSortColumn = objRegistry.GetValueInt("General.LastSortColumn", 0, 0, 2);
         try
         {
