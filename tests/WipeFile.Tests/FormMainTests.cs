@@ -127,7 +127,7 @@ namespace WipeFile.Tests
     [Test]
     public void CommandLineWipesItsPathsSilentlyAndCloses()
     {
-      string sFile = MakeFile("cmd/file.txt", 10);
+      MakeFile("cmd/file.txt", 10);
       MakeFile("cmd/folder/sub/x.txt", 10);
       Settings.General.AskBeforeWipe = true;
       Settings.General.ShowMessageAfterWipe = true;
