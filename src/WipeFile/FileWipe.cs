@@ -1210,7 +1210,7 @@ namespace WipeFile
                     }
                 }
 
-                // ostatnia partycja pliku mniejsza niż rozmiar bufora
+                // The last part of the file, shorter than the buffer.
                 int iLastBufferLen = (int)(FS.Length - FS.Position);
                 if (iLastBufferLen > 0)
                 {
